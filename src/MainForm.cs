@@ -810,6 +810,8 @@ namespace SelraTra {
             // Incoming calls are "I" and outgoing calls are "U".
             if ((type.Equals("T") == true) && mSettings.mMarkLostCalls) {
                 item.BackColor = Color.FromArgb(255, 220, 220);
+            } else if (mSettings.mMarkTodaysCalls && call.mBeginning.Date == DateTime.Today) {
+                item.BackColor = Color.FromArgb(255, 255, 192);
             }
             item.SubItems[1].Text = call.mBeginning.ToString();
 
@@ -926,6 +928,9 @@ namespace SelraTra {
                 // update would return at once without doing anything.
                 MessageBox.Show(this, "Brukernavn eller passord er feil.", 
                     "Feilmelding", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                menuItemUpdatePrices.Enabled = true;
+                menuItemUpdateCalls.Enabled = true;
+                menuItemUpdatePhoneBook.Enabled = true;
                 lock(this) {
                     mIsUpdating = false;
                 }

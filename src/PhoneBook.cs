@@ -55,7 +55,7 @@ namespace SelraTra
 		/// </summary>
 		/// <param name="number">The number to fix.</param>
 		/// <returns>A fixed number.</returns>
-		private string fixJavaScriptNumber(string number)
+		internal static string fixJavaScriptNumber(string number)
 		{
 			// Returns the input unchanged unless a '>' comes before a later '<' with text between
 			// them. Example: "<b>12345678</b>" gives "12345678".
@@ -288,7 +288,7 @@ namespace SelraTra
 				hwr.Timeout = 20000;
 				hwr.CookieContainer = new System.Net.CookieContainer();
 
-				hwr.CookieContainer.Add(mCoolCookies);
+				hwr.CookieContainer.Add(mGSCookies);
 				hwr.UserAgent = "Mozilla/5.001 (windows; U; NT4.0; en-us) Gecko/25250101";
 				resp = (System.Net.HttpWebResponse)hwr.GetResponse();
 
@@ -324,9 +324,9 @@ namespace SelraTra
 							int comma = line.LastIndexOf(",");
 
 							if (comma == -1)
-								comma = 0;
+								comma = -1;
 							else
-								entry.mAddress = decode(line.Substring(0, comma - 1));
+								entry.mAddress = decode(line.Substring(0, comma));
 
 							entry.mPostalCode = decode(line.Substring(comma + 1).Trim().Substring(0, 4));
 							entry.mCity = decode(line.Substring(comma + 1).Trim().Substring(5).Trim());

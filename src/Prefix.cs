@@ -45,16 +45,12 @@ namespace SelraTra
 		{
 			if (prefix.Length == 0)
 			{
-				// A price with a fixed number length becomes the node's special price. Once one is
-				// stored, later ones are not added.
+				// A price with a fixed number length is added to the node's special prices.
 				if (price.mNumberLength != -1)
 				{
-					if (mSpecialPrices == null)
-					{
-						mSpecialPrices = new Price[1];
-						mSpecialPrices[0] = price;
-					}
-
+					ArrayList specialPrices = new ArrayList(mSpecialPrices == null ? new Price[0] : mSpecialPrices);
+					specialPrices.Add(price);
+					mSpecialPrices = (Price[])specialPrices.ToArray(typeof(Price));
 					return;
 				}
 

@@ -85,6 +85,7 @@ namespace SelraTra
 				// int.MaxValue asks the delegate for one unpaged block, so the page count here is
 				// always 1.
 				mLinesPerPage = int.MaxValue;
+				tbReport.Visible = true;
 				bPrint.Visible = false;
 				bNextPage.Visible = false;
 				bPreviousPage.Visible = false;
