@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using GlacialComponents.Controls;
+
+// The program reads and writes its files in the current folder, which is one for the process.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SelraTra.Tests
+{
+	/// <summary>
+	/// Runs each test in a new temporary folder, the program's current folder, with the stand-in
+	/// sites as the web proxy.
+	/// </summary>
+	public abstract class ProgramTest : IDisposable
+	{
+		protected static readonly int SitesPort = startSites();
+		private readonly string mOldFolder = Environment.CurrentDirectory;
+		private readonly string mFolder = Path.Combine(Path.GetTempPath(), "SelraTra." + Guid.NewGuid().ToString("N"));
+
+		protected ProgramTest()
+		{
+			Directory.CreateDirectory(mFolder);
+			Environment.CurrentDirectory = mFolder;
+			WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", SitesPort);
+			new Settings();
+		}
+
+		public void Dispose()
+		{
+			Environment.CurrentDirectory = mOldFolder;
+			Directory.Delete(mFolder, true);
+		}
+
+		private static int startSites()
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			Sites.start(port);
+			return port;
+		}
+
+		private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+		protected static T get<T>(object target, string field)
+		{
+			return (T)target.GetType().GetField(field, All).GetValue(target);
+		}
+
+		protected static object run(object target, string method, params object[] args)
+		{
+			return target.GetType().GetMethod(method, All).Invoke(target, args);
+		}
+
+		/// <summary>
+		/// The main form after its Load handler: files read from the current folder.
+		/// </summary>
+		protected static MainForm startMainForm()
+		{
+			MainForm form = new MainForm();
+			run(form, "MainForm_Load", null, EventArgs.Empty);
+			return form;
+		}
+
+		/// <summary>
+		/// Answers the next dialog of type T that opens: the action, then the result closes it.
+		/// </summary>
+		protected static void answerDialog<T>(Action<T> action, DialogResult result) where T : Form
+		{
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is T)
+					{
+						Application.Idle -= idle;
+						action((T)form);
+						form.DialogResult = result;
+						return;
+					}
+				}
+			};
+			Application.Idle += idle;
+		}
+
+		/// <summary>
+		/// A left click on a list: row -1 is the header, x picks the column.
+		/// </summary>
+		protected static void click(GlacialList list, int row, int x)
+		{
+			typeof(GlacialList).GetMethod("OnMouseDown", All).Invoke(list, new object[] {
+				new MouseEventArgs(MouseButtons.Left, 1, x, (row + 1) * list.ItemHeight + 2, 0) });
+		}
+
+		protected static string[] column(GlacialList list, int index)
+		{
+			string[] cells = new string[list.Items.Count];
+			for (int row = 0; row < cells.Length; row++)
+				cells[row] = list.Items[row].SubItems[index].Text;
+			return cells;
+		}
+
+		protected static Call newCall(string from, string to, DateTime beginning, int seconds)
+		{
+			Call call = new Call();
+			call.mFrom = from;
+			call.mTo = to;
+			call.mBeginning = beginning;
+			call.mEnd = seconds < 0 ? DateTime.MaxValue : beginning.AddSeconds(seconds);
+			return call;
+		}
+
+		protected static PhoneBookEntry newEntry(string number, string name)
+		{
+			PhoneBookEntry entry = new PhoneBookEntry(number);
+			entry.mName = name;
+			return entry;
+		}
+	}
+}
