@@ -70,11 +70,7 @@ namespace SelraTra.Tests
 		[Fact]
 		public void UpdateCallsMergesTheAccountsCallsAndLooksUpTheirNumbers()
 		{
-			MainForm form = startMainForm();
-			Settings settings = get<Settings>(form, "mSettings");
-			settings.mUserName = "ola";
-			settings.mPassword = "hemmelig";
-			settings.mPhoneNo = "22334455";
+			MainForm form = startWithAccount("hemmelig");
 
 			run(form, "updateCalls");
 			run(form, "updateCalls");
@@ -90,11 +86,7 @@ namespace SelraTra.Tests
 		[Fact]
 		public void AWrongPasswordShowsTheErrorAndLeavesTheUpdateMenusUsable()
 		{
-			MainForm form = startMainForm();
-			Settings settings = get<Settings>(form, "mSettings");
-			settings.mUserName = "ola";
-			settings.mPassword = "feil";
-			settings.mPhoneNo = "22334455";
+			MainForm form = startWithAccount("feil");
 			string caption = null;
 			answerDialog<Form>(dialog => caption = dialog.Text, DialogResult.OK);
 
@@ -140,7 +132,7 @@ namespace SelraTra.Tests
 			Assert.Equal("Meg selv", book["22334455"].mName);
 			Assert.Equal(5, get<GlacialList>(form, "lvPhoneBook").Items.Count);
 
-			typeof(MainForm).GetField("mUpdateAllPhoneBookEntries", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, true);
+			set(form, "mUpdateAllPhoneBookEntries", true);
 			run(form, "updatePhoneBook");
 
 			Assert.Equal("Ærlig Østby", PhoneBook.load()["22334455"].mName);
@@ -226,15 +218,8 @@ namespace SelraTra.Tests
 		[Fact]
 		public void CallsReportShowsPagesGroupSumsAndTotalAsPlainTextWithoutAPrinter()
 		{
-			Calls calls = callsOf(new[] { newCall("22334455", "23456789", Monday, 120), newCall("22334455", "23456789", Monday.AddMonths(1), 60) },
-				new Call[0], new Call[0]);
-			calls.mOutgoingCalls[0].mCost = 2f;
-			calls.mOutgoingCalls[1].mCost = 1.5f;
-			CallsReportForm form = new CallsReportForm(calls, new PhoneBook());
-			run(form, "CallsReportForm_Load", null, EventArgs.Empty);
-			get<DateTimePicker>(form, "dtpFrom").Value = new DateTime(2005, 1, 1);
-			get<CheckBox>(form, "cbGroup0").Checked = true;
-			get<ListBox>(form, "lbGroup0").SelectedItem = "Måned";
+			CallsReportForm form = reportByMonth(newCall("22334455", "23456789", Monday, 120, 2f),
+				newCall("22334455", "23456789", Monday.AddMonths(1), 60, 1.5f));
 			string[] shown = null;
 			answerDialog<ReportForm>(report => shown = get<TextBox>(report, "tbReport").Visible ? get<TextBox>(report, "tbReport").Lines : new string[0], DialogResult.OK);
 

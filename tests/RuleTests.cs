@@ -107,22 +107,11 @@ namespace SelraTra.Tests
 		public void ReportGroupsByMonthAndSortsWithinTheGroup()
 		{
 			DateTime november = new DateTime(2005, 11, 7, 10, 0, 0);
-			Calls calls = new Calls();
-			calls.mOutgoingCalls = new[] {
-				newCall("22334455", "23456789", november.AddMonths(1), 60),
-				newCall("22334455", "23456789", november, 60),
-				newCall("22334455", "23456789", november.AddDays(1), 60) };
-			calls.mOutgoingCalls[0].mCost = 1f;
-			calls.mOutgoingCalls[1].mCost = 3f;
-			calls.mOutgoingCalls[2].mCost = 2f;
-			CallsReportForm form = new CallsReportForm(calls, new PhoneBook());
-			run(form, "CallsReportForm_Load", null, EventArgs.Empty);
-			get<DateTimePicker>(form, "dtpFrom").Value = new DateTime(2005, 1, 1);
-			get<CheckBox>(form, "cbGroup0").Checked = true;
-			get<ListBox>(form, "lbGroup0").SelectedItem = "Måned";
+			CallsReportForm form = reportByMonth(newCall("22334455", "23456789", november.AddMonths(1), 60, 1f),
+				newCall("22334455", "23456789", november, 60, 3f), newCall("22334455", "23456789", november.AddDays(1), 60, 2f));
 			get<ListBox>(form, "lbSort0").SelectedItem = "Kostnad";
-			form.GetType().GetField("mOwnNumbers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, new ArrayList { "22334455" });
-			form.GetType().GetField("mOtherNumbers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, new ArrayList { "23456789" });
+			set(form, "mOwnNumbers", new ArrayList { "22334455" });
+			set(form, "mOtherNumbers", new ArrayList { "23456789" });
 
 			ArrayList report = (ArrayList)run(form, "makeReport", int.MaxValue);
 

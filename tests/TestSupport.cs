@@ -52,6 +52,11 @@ namespace SelraTra.Tests
 			return (T)target.GetType().GetField(field, All).GetValue(target);
 		}
 
+		protected static void set(object target, string field, object value)
+		{
+			target.GetType().GetField(field, All).SetValue(target, value);
+		}
+
 		protected static object run(object target, string method, params object[] args)
 		{
 			return target.GetType().GetMethod(method, All).Invoke(target, args);
@@ -64,6 +69,34 @@ namespace SelraTra.Tests
 		{
 			MainForm form = new MainForm();
 			run(form, "MainForm_Load", null, EventArgs.Empty);
+			return form;
+		}
+
+		/// <summary>
+		/// The main form with the stand-in account's user name and phone number, and the password.
+		/// </summary>
+		protected static MainForm startWithAccount(string password)
+		{
+			MainForm form = startMainForm();
+			Settings settings = get<Settings>(form, "mSettings");
+			settings.mUserName = "ola";
+			settings.mPassword = password;
+			settings.mPhoneNo = "22334455";
+			return form;
+		}
+
+		/// <summary>
+		/// The calls report form, loaded, for these outgoing calls from 2005 on, grouped by month.
+		/// </summary>
+		protected static CallsReportForm reportByMonth(params Call[] outgoing)
+		{
+			Calls calls = new Calls();
+			calls.mOutgoingCalls = outgoing;
+			CallsReportForm form = new CallsReportForm(calls, new PhoneBook());
+			run(form, "CallsReportForm_Load", null, EventArgs.Empty);
+			get<DateTimePicker>(form, "dtpFrom").Value = new DateTime(2005, 1, 1);
+			get<CheckBox>(form, "cbGroup0").Checked = true;
+			get<ListBox>(form, "lbGroup0").SelectedItem = "Måned";
 			return form;
 		}
 
@@ -106,9 +139,10 @@ namespace SelraTra.Tests
 			return cells;
 		}
 
-		protected static Call newCall(string from, string to, DateTime beginning, int seconds)
+		protected static Call newCall(string from, string to, DateTime beginning, int seconds, float cost = -1)
 		{
 			Call call = new Call();
+			call.mCost = cost;
 			call.mFrom = from;
 			call.mTo = to;
 			call.mBeginning = beginning;
