@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Collections;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -623,6 +624,10 @@ namespace SelraTra
 
 			Index[] mCriteria = null;
 			Hashtable mCriteriaDictionary = new Hashtable();
+			/// <summary>
+			/// Set for incoming and lost calls, whose line shows the caller: numbers then compare by it.
+			/// </summary>
+			public bool mSwapNumbers = false;
 
 			public CallComparer(string[] criteria)
 			{
@@ -691,7 +696,7 @@ namespace SelraTra
 
 					case Index.Number:
 
-						result = String.Compare(x.mTo, y.mTo);
+						result = mSwapNumbers ? String.Compare(x.mFrom, y.mFrom) : String.Compare(x.mTo, y.mTo);
 
 						break;
 
@@ -764,6 +769,10 @@ namespace SelraTra
 							   "September", "Oktober", "November", "Desember"};
 			string[] mQuarter = {"Første kvartal", "Andre kvartal", "Tredje kvartal", "Fjerde kvartal"};
 			Hashtable mCriteriaDictionary = new Hashtable();
+			/// <summary>
+			/// Set for incoming and lost calls, whose line shows the caller: numbers then group by it.
+			/// </summary>
+			public bool mSwapNumbers = false;
 
 			public CallGroupComparer(string[] criteria)
 			{
@@ -870,7 +879,7 @@ namespace SelraTra
 
 					case Index.Number:
 
-						result = String.Compare(x.mTo, y.mTo);
+						result = mSwapNumbers ? String.Compare(x.mFrom, y.mFrom) : String.Compare(x.mTo, y.mTo);
 
 						break;
 				}
@@ -974,6 +983,8 @@ namespace SelraTra
 								calls.Add(call);
 			}
 
+			comparer.mSwapNumbers = swapNumbers;
+			groupComparer.mSwapNumbers = swapNumbers;
 			calls.Sort(comparer);
 
 
@@ -1202,7 +1213,7 @@ namespace SelraTra
 		void CallsReportForm_Load(object sender, System.EventArgs e)
 		{
 			// Fill out the phone numbers
-			foreach(Call c in mCalls.mIncomingCalls)
+			foreach(Call c in mCalls.mIncomingCalls.Concat(mCalls.mLostCalls))
 			{
 				if(!lbOwnNumbers.Items.Contains(c.mTo))
 					lbOwnNumbers.Items.Add(c.mTo);

@@ -53,7 +53,7 @@ namespace SelraTra
 	"1246",     		  		"Barbados",	"USA+Barbados",
 	"1248",     		  		"USA",     	"USA+Michigan: Oakland County (split from 810; see overlay 947)",
 	"1249",     		  		"USA",     	"USA+Maryland: Gaithersburg area (?)",
-	"1250",     		  		"USA",     	"Canada+British Columbia (see 604)",
+	"1250",     		  		"Canada",     	"Canada+British Columbia (see 604)",
 	"1251",     		  		"USA",     	"USA+S Alabama: Mobile and coastal areas, Jackson, Evergreen, Monroeville (split from 334, eff 6/18/01; see also 205, 256)",
 	"1252",     		  		"USA",     	"USA+E North Carolina (Rocky Mount; split from 919)",
 	"1253",     		  		"USA",     	"USA+Washington: South Tier - Tacoma, Federal Way (split from 206, see also 425; overlay 564)",
@@ -323,7 +323,7 @@ namespace SelraTra
 	"1816",     		  		"USA",     	"USA+N Missouri: Kansas City (see split 660, overlay 975)",
 	"1817",     		  		"USA",     	"USA+N Cent. Texas: Fort Worth area (see 254, 940)",
 	"1818",     		  		"USA",     	"USA+S California: Los Angeles: San Fernando Valley (see 213, 310, 562, 626, 747)",
-	"1819",     		  		"USA",     	"USA+NW Quebec: Trois Rivieres (see 867)",
+	"1819",     		  		"Canada",     	"USA+NW Quebec: Trois Rivieres (see 867)",
 	"1822",     		  		"USA",     	"USA+US/Canada toll free (proposed, may not be in use yet)",
 	"1828",     		  		"USA",     	"USA+W North Carolina: Asheville (split from 704)",
 	"1830",     		  		"USA",     	"USA+Texas: region surrounding San Antonio (split from 210)",
@@ -502,7 +502,7 @@ namespace SelraTra
 	"378",          			"San Marino",     	"San Marino",
 	"380",          			"Ukraina",	"Ukraine",
 	"381",          			"Serbia og Montenegro",	"Serbia and Montenegro",
-	"381",          			"Yemen",  	"Yemen (People's Democratic Republic of)",
+	"967",          			"Yemen",  	"Yemen (People's Democratic Republic of)",
 	"385",          			"Kroatia",	"Croatia",
 	"386",          			"Slovenia",	"Slovenia",
 	"387",          			"Bosnia-Hercegovina", 	"Bosnia and Hercegovina",
@@ -634,8 +634,8 @@ namespace SelraTra
             for (int i=0; i<codes.Length;i+=3)
             {
                 // Uses the indexer rather than Add, so a prefix listed twice does not throw. The
-                // later group overwrites the earlier one. For example, the second "1340" and the
-                // second "381" are the names the map keeps. getCountryCodes and getCountryNames
+                // later group overwrites the earlier one. For example, the second "1340" is the
+                // name the map keeps. getCountryCodes and getCountryNames
                 // read the table directly, so they still see both entries.
                 mCountryCodesToNames[codes[i]] = codes[i+1];
             }

@@ -918,19 +918,22 @@ namespace SelraTra {
                 }    
             }
             
-            // Set status bar.
-            statusBar.Text = "Oppdaterer samtaler...";
+            // Set status bar. This runs on a thread of its own, so the window is changed through
+            // Invoke, on the window's thread.
+            Invoke((MethodInvoker)delegate { statusBar.Text = "Oppdaterer samtaler..."; });
 
             // Create the actual grabber.
             RenreniaGrabber grabber = new RenreniaGrabber(mSettings.mUserName, mSettings.mPassword, mSettings.mPhoneNo);
             if (grabber.login() == false ) {
                 // The flag must be cleared before returning here. If it were not, every later
                 // update would return at once without doing anything.
-                MessageBox.Show(this, "Brukernavn eller passord er feil.", 
-                    "Feilmelding", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                menuItemUpdatePrices.Enabled = true;
-                menuItemUpdateCalls.Enabled = true;
-                menuItemUpdatePhoneBook.Enabled = true;
+                Invoke((MethodInvoker)delegate {
+                    MessageBox.Show(this, "Brukernavn eller passord er feil.", 
+                        "Feilmelding", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    menuItemUpdatePrices.Enabled = true;
+                    menuItemUpdateCalls.Enabled = true;
+                    menuItemUpdatePhoneBook.Enabled = true;
+                });
                 lock(this) {
                     mIsUpdating = false;
                 }
@@ -949,7 +952,7 @@ namespace SelraTra {
             mCalls.removeOneHourOffsetCalls();
             mCalls.save();
 
-            statusBar.Text = newCalls.countCalls() + " samtaler hentet. Oppdaterer telefonbok...";
+            Invoke((MethodInvoker)delegate { statusBar.Text = newCalls.countCalls() + " samtaler hentet. Oppdaterer telefonbok..."; });
             
             // Both the caller and the callee number of every stored call are added before lookUp
             // runs, so any new number gets a name lookup. The loops cover all three call lists.
@@ -966,18 +969,20 @@ namespace SelraTra {
                 mPhoneBook.insertIfMissing(call.mTo);
             }
             mPhoneBook.lookUp();
-            statusBar.Text = "Telefonbok oppdatert.";
+            Invoke((MethodInvoker)delegate { statusBar.Text = "Telefonbok oppdatert."; });
             mPhoneBook.save();
             
             // Update view
-            updateCallView();
-            updatePhoneBookView();
+            Invoke((MethodInvoker)delegate {
+                updateCallView();
+                updatePhoneBookView();
             
-            // Change status bar.
-            statusBar.Text = "";
-            menuItemUpdatePrices.Enabled = true;
-            menuItemUpdateCalls.Enabled = true;
-            menuItemUpdatePhoneBook.Enabled = true;
+                // Change status bar.
+                statusBar.Text = "";
+                menuItemUpdatePrices.Enabled = true;
+                menuItemUpdateCalls.Enabled = true;
+                menuItemUpdatePhoneBook.Enabled = true;
+            });
 
             lock(this) {
                 mIsUpdating = false;
@@ -1065,7 +1070,7 @@ namespace SelraTra {
         
         #region contextMenuPrices Event Handlers
         
-        // Clears the price view. Called by other thread.
+        // Clears the price view. Called on the window's thread.
         private void updatePriceView() {
             lvPrices.Items.Clear();
         }
@@ -1084,6 +1089,7 @@ namespace SelraTra {
         private void menuItemHelpAbout_Click(object sender, System.EventArgs e) {
             AboutForm aboutForm = new AboutForm(mVersion);
             aboutForm.ShowDialog(this);
+            aboutForm.Dispose();
         }
 
         private void menuItemReportsCalls_Click(object sender, System.EventArgs e) {
@@ -1122,14 +1128,16 @@ namespace SelraTra {
                 mIsUpdating = true;
             }
             Cursor oldCursor = this.Cursor;
-            statusBar.Text = "Oppdaterer priser...";
+            Invoke((MethodInvoker)delegate { statusBar.Text = "Oppdaterer priser..."; });
             mPrices.update();
             mPrices.save();
-            updatePriceView();
-            statusBar.Text = "";
-            menuItemUpdatePrices.Enabled = true;
-            menuItemUpdateCalls.Enabled = true;
-            menuItemUpdatePhoneBook.Enabled = true;
+            Invoke((MethodInvoker)delegate {
+                updatePriceView();
+                statusBar.Text = "";
+                menuItemUpdatePrices.Enabled = true;
+                menuItemUpdateCalls.Enabled = true;
+                menuItemUpdatePhoneBook.Enabled = true;
+            });
 
             lock(this) {
                 mIsUpdating = false;
@@ -1159,17 +1167,21 @@ namespace SelraTra {
                 }
                 mIsUpdating = true;
             }
-            statusBar.Text = "Oppdaterer adresseboken...";
+            Invoke((MethodInvoker)delegate { statusBar.Text = "Oppdaterer adresseboken..."; });
             // When the flag is false, entries the user has edited are passed over, as asked in the
             // dialog.
             mPhoneBook.lookUp(mUpdateAllPhoneBookEntries);
-            statusBar.Text = "";
-            updatePhoneBookView();
+            Invoke((MethodInvoker)delegate {
+                statusBar.Text = "";
+                updatePhoneBookView();
+            });
             mPhoneBook.save();
             
-            menuItemUpdatePrices.Enabled = true;
-            menuItemUpdateCalls.Enabled = true;
-            menuItemUpdatePhoneBook.Enabled = true;
+            Invoke((MethodInvoker)delegate {
+                menuItemUpdatePrices.Enabled = true;
+                menuItemUpdateCalls.Enabled = true;
+                menuItemUpdatePhoneBook.Enabled = true;
+            });
             
             lock(this) {
                 mIsUpdating = false;

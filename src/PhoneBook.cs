@@ -36,7 +36,7 @@ namespace SelraTra
 		private string mGSLoginURL = "http://www.gulesider.no/gsi/numberSearch.do?drill=&spraak=1&tel=";
 		/// <summary>
 		/// Filled by the login requests and added to each lookup request. If a login throws, the
-		/// earlier value, possibly null, stays.
+		/// earlier value stays; while it is null, the lookups go without cookies.
 		/// </summary>
 		private System.Net.CookieCollection mCoolCookies = null;
 		private System.Net.CookieCollection mGSCookies = null;
@@ -185,7 +185,8 @@ namespace SelraTra
 				// In milliseconds: 20 seconds per request.
 				hwr.Timeout = 20000;
 				hwr.CookieContainer = new System.Net.CookieContainer();
-				hwr.CookieContainer.Add(mCoolCookies);
+				if (mCoolCookies != null)
+					hwr.CookieContainer.Add(mCoolCookies);
 				hwr.UserAgent = "Mozilla/5.001 (windows; U; NT4.0; en-us) Gecko/25250101";
 				resp = (System.Net.HttpWebResponse)hwr.GetResponse();
 
@@ -288,7 +289,8 @@ namespace SelraTra
 				hwr.Timeout = 20000;
 				hwr.CookieContainer = new System.Net.CookieContainer();
 
-				hwr.CookieContainer.Add(mGSCookies);
+				if (mGSCookies != null)
+					hwr.CookieContainer.Add(mGSCookies);
 				hwr.UserAgent = "Mozilla/5.001 (windows; U; NT4.0; en-us) Gecko/25250101";
 				resp = (System.Net.HttpWebResponse)hwr.GetResponse();
 
@@ -548,15 +550,16 @@ namespace SelraTra
 			try
 			{ 
 				// To read a file, create a FileStream.
-				FileStream file = new FileStream("PhoneBook.xml", FileMode.Open);
-				System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
-				// DTDs are ignored and nothing is resolved, so entity declarations and external
-				// references in the file are not processed.
-				settings.DtdProcessing = System.Xml.DtdProcessing.Ignore;
-				settings.XmlResolver = null;
-				phoneBook = (PhoneBook)serializer.Deserialize(System.Xml.XmlReader.Create(file, settings));
-				phoneBook.postDeserialize();
-				file.Close();
+				using (FileStream file = new FileStream("PhoneBook.xml", FileMode.Open))
+				{
+					System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
+					// DTDs are ignored and nothing is resolved, so entity declarations and external
+					// references in the file are not processed.
+					settings.DtdProcessing = System.Xml.DtdProcessing.Ignore;
+					settings.XmlResolver = null;
+					phoneBook = (PhoneBook)serializer.Deserialize(System.Xml.XmlReader.Create(file, settings));
+					phoneBook.postDeserialize();
+				}
 			}
 			catch (FileNotFoundException)
 			{

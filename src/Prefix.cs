@@ -81,9 +81,8 @@ namespace SelraTra
 
 		public ArrayList findPrice(string number)
 		{
-			// Special prices whose length equals the remaining digits come first. If a child
-			// exists for the next digit, its result is returned even when it is null; this node's
-			// prices are used only when no child matches.
+			// Special prices whose length equals the remaining digits come first. Then the child
+			// for the next digit, the longer prefix; this node's prices are used when it finds none.
 			if (mSpecialPrices != null)
 			{
 				ArrayList prices = null;
@@ -111,7 +110,12 @@ namespace SelraTra
 					return null;
 
 				if (mPrefixes[value] != null && number.Length > 0)
-					return mPrefixes[value].findPrice(number.Substring(1));
+				{
+					ArrayList longerPrefixPrices = mPrefixes[value].findPrice(number.Substring(1));
+
+					if (longerPrefixPrices != null)
+						return longerPrefixPrices;
+				}
 			}
 
 			if (mPrices != null)

@@ -68,10 +68,11 @@ namespace SelraTra
 				tbReport.Visible = false;
 				// Lines per page is the page height minus the top and bottom margins, divided by
 				// the font's line height. For example, (1100 - (100 + 100)) / 18 gives 50.
-				mLinesPerPage = (int) ((printDocument.PrinterSettings.DefaultPageSettings.Bounds.Height -
-					(printDocument.PrinterSettings.DefaultPageSettings.Margins.Bottom +
-					printDocument.PrinterSettings.DefaultPageSettings.Margins.Top)) /
-					mPrintFont.GetHeight(printDocument.PrinterSettings.CreateMeasurementGraphics()));
+				using (Graphics graphics = printDocument.PrinterSettings.CreateMeasurementGraphics())
+					mLinesPerPage = (int) ((printDocument.PrinterSettings.DefaultPageSettings.Bounds.Height -
+						(printDocument.PrinterSettings.DefaultPageSettings.Margins.Bottom +
+						printDocument.PrinterSettings.DefaultPageSettings.Margins.Top)) /
+						mPrintFont.GetHeight(graphics));
 				// With the document assigned, the preview draws its pages through
 				// printDocument_PrintPage.
 				printPreviewControl.Document = printDocument;
@@ -295,10 +296,12 @@ namespace SelraTra
 			// the last line and draw nothing.
 			mPrintLineCounter = 0;
 			mPrintPageCounter = 0;
-			int linesPerPage = (int) ((printDocument.PrinterSettings.DefaultPageSettings.Bounds.Height -
-				(printDocument.PrinterSettings.DefaultPageSettings.Margins.Bottom +
-				printDocument.PrinterSettings.DefaultPageSettings.Margins.Top)) /
-				mPrintFont.GetHeight(printDocument.PrinterSettings.CreateMeasurementGraphics()));
+			int linesPerPage;
+			using (Graphics graphics = printDocument.PrinterSettings.CreateMeasurementGraphics())
+				linesPerPage = (int) ((printDocument.PrinterSettings.DefaultPageSettings.Bounds.Height -
+					(printDocument.PrinterSettings.DefaultPageSettings.Margins.Bottom +
+					printDocument.PrinterSettings.DefaultPageSettings.Margins.Top)) /
+					mPrintFont.GetHeight(graphics));
 			// The report is fetched again only when the chosen printer gives a different page
 			// length, since the delegate's output depends on lines per page.
 			if (linesPerPage != mLinesPerPage)

@@ -2,6 +2,8 @@ using System;
 using System.Xml.Serialization;
 using System.IO;
 using System.Collections;
+using System.Security.Cryptography;
+using System.Text;
 using GlacialComponents.Controls;
 
 namespace SelraTra
@@ -20,6 +22,10 @@ namespace SelraTra
 		public const int mUpdateCallsInterval = 1;
 		
 		public string mUserName = null;
+		/// <summary>
+		/// Written to the settings file only as mProtectedPassword.
+		/// </summary>
+		[XmlIgnore]
 		public string mPassword = null;
 		public string mPhoneNo = null;
 		public string mLatestVersion = null;
@@ -42,6 +48,33 @@ namespace SelraTra
 		public Hashtable mWindowSettings = new Hashtable();
 		[XmlIgnore]
 		public static Settings mInstance = null;
+
+		/// <summary>
+		/// The password as the settings file holds it, under the element name mPassword: protected
+		/// for the current user, so the file does not show it. A value that does not unprotect, as a
+		/// password saved in clear text before, is read as it stands.
+		/// </summary>
+		[XmlElement("mPassword")]
+		public string mProtectedPassword
+		{
+			get
+			{
+				if (mPassword == null)
+					return null;
+				return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(mPassword), null, DataProtectionScope.CurrentUser));
+			}
+			set
+			{
+				try
+				{
+					mPassword = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(value), null, DataProtectionScope.CurrentUser));
+				}
+				catch (Exception)
+				{
+					mPassword = value;
+				}
+			}
+		}
 
 		/// <summary>
 		/// Every construction, including the one XmlSerializer performs in load, replaces
@@ -95,9 +128,8 @@ namespace SelraTra
 			XmlSerializer xml = new XmlSerializer(typeof(Settings));
 			try
 			{
-				FileStream file = new System.IO.FileStream("Settings.xml", FileMode.Open);
-				settings = (Settings) xml.Deserialize(file);
-				file.Close();
+				using (FileStream file = new System.IO.FileStream("Settings.xml", FileMode.Open))
+					settings = (Settings) xml.Deserialize(file);
 				// mWindowSettings is ignored by XmlSerializer, so it stays empty until it is
 				// rebuilt here from the array.
 				settings.postDeserialize();

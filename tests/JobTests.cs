@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using GlacialComponents.Controls;
 using Xunit;
@@ -90,11 +91,10 @@ namespace SelraTra.Tests
 			string caption = null;
 			answerDialog<Form>(dialog => caption = dialog.Text, DialogResult.OK);
 
-			run(form, "menuItemUpdateCalls_Click", null, EventArgs.Empty);
-			for (int i = 0; i < 200 && (caption == null || get<bool>(form, "mIsUpdating")); i++)
-				System.Threading.Thread.Sleep(50);
+			ArrayList threads = updateFromMenu(form, "menuItemUpdateCalls_Click");
 
 			Assert.Equal("Feilmelding", caption);
+			Assert.Equal(new[] { Thread.CurrentThread }, threads.Cast<Thread>().Distinct());
 			Assert.False(new RenreniaGrabber("ola", "feil", "22334455").login());
 			Assert.True(get<MenuItem>(form, "menuItemUpdateCalls").Enabled);
 			Assert.False(get<bool>(form, "mIsUpdating"));
@@ -105,8 +105,9 @@ namespace SelraTra.Tests
 		{
 			MainForm form = startMainForm();
 
-			run(form, "updatePrices");
+			ArrayList threads = updateFromMenu(form, "menuItemUpdatePrices_Click");
 
+			Assert.Equal(new[] { Thread.CurrentThread }, threads.Cast<Thread>().Distinct());
 			Price sweden = (Price)Prices.load().getPrices("46")[0];
 			Assert.Equal(0.89f, sweden.mPrice);
 			Assert.Equal(0, get<GlacialList>(form, "lvPrices").Items.Count);
@@ -120,9 +121,11 @@ namespace SelraTra.Tests
 			saveFiles(new Calls(), new PhoneBookEntry("23456789"), new PhoneBookEntry("22998877"),
 				new PhoneBookEntry("91234567"), new PhoneBookEntry("24681357"), edited);
 			MainForm form = startMainForm();
+			answerDialog<Form>(dialog => { }, DialogResult.No);
 
-			run(form, "updatePhoneBook");
+			ArrayList threads = updateFromMenu(form, "menuItemUpdatePhoneBook_Click");
 
+			Assert.Equal(new[] { Thread.CurrentThread }, threads.Cast<Thread>().Distinct());
 			PhoneBook book = PhoneBook.load();
 			PhoneBookEntry first = book["23456789"], noStreet = book["22998877"], second = book["91234567"];
 			Assert.Equal(new[] { "Ola Nordmann", "Storgata 1", "0150", "Oslo" }, new[] { first.mName, first.mAddress, first.mPostalCode, first.mCity });
@@ -159,6 +162,7 @@ namespace SelraTra.Tests
 			Prices prices = new Prices();
 			prices.mPrefixes.addPrice("0044", new Price("0044", DateTime.MinValue, new DateTime(2005, 12, 31), 1.49f, 0.89f, 0, 0, 24, 0x1F, -1));
 			prices.mPrefixes.addPrice("0044", new Price("0044", new DateTime(2006, 1, 1), DateTime.MaxValue, 1.29f, 0.89f, 0, 8, 17, 0x1F, -1));
+			prices.mPrefixes.addPrice("00967", new Price("00967", DateTime.MinValue, DateTime.MaxValue, 2.49f, 0.89f, 0, 0, 24, 0xFF, -1));
 			prices.save();
 			MainForm form = startMainForm();
 
@@ -170,6 +174,9 @@ namespace SelraTra.Tests
 			Assert.Equal(new[] { "-", "8" }, new[] { list.Items[0].SubItems[4].Text, list.Items[1].SubItems[7].Text });
 			Assert.Equal(Color.FromArgb(255, 220, 220), list.Items[0].BackColor);
 			Assert.Equal(Color.Empty, list.Items[1].BackColor);
+
+			get<ListBox>(form, "lbCountry").SelectedItem = "Yemen";
+			Assert.Equal(new[] { "00967" }, column(list, 0));
 		}
 
 		[Fact]
@@ -240,16 +247,16 @@ namespace SelraTra.Tests
 		[Fact]
 		public void OptionsAreFilledFromSettingsAndSavedOnOk()
 		{
-			Settings settings = new Settings();
-			settings.mUserName = "ola";
-			settings.mUpdateCalls = true;
-			settings.save();
+			// As saved before the password was protected: in clear text.
+			File.WriteAllText("Settings.xml", "<Settings><mUserName>ola</mUserName><mPassword>gammelt</mPassword>" +
+				"<mUpdateCalls>true</mUpdateCalls><mWindowSettingsArray /></Settings>");
 			MainForm form = startMainForm();
-			string shownUser = null;
+			string shownUser = null, shownPassword = null;
 			bool shownUpdateCalls = false;
 			answerDialog<SettingsForm>(dialog =>
 			{
 				shownUser = dialog.tbUserName.Text;
+				shownPassword = dialog.tbPassword.Text;
 				shownUpdateCalls = dialog.cbUpdateCalls.Checked;
 				dialog.tbPassword.Text = "hemmelig";
 				dialog.tbPhoneNo.Text = "22334455";
@@ -258,8 +265,9 @@ namespace SelraTra.Tests
 
 			run(form, "menuItemOptions_Click", null, EventArgs.Empty);
 
-			Assert.Equal("ola", shownUser);
+			Assert.Equal(new[] { "ola", "gammelt" }, new[] { shownUser, shownPassword });
 			Assert.True(shownUpdateCalls);
+			Assert.DoesNotContain("hemmelig", File.ReadAllText("Settings.xml"));
 			Settings saved = Settings.load();
 			Assert.Equal(new[] { "ola", "hemmelig", "22334455" }, new[] { saved.mUserName, saved.mPassword, saved.mPhoneNo });
 			Assert.True(saved.mMarkLostCalls && saved.mUpdateCalls && !saved.mMarkTodaysCalls);

@@ -82,9 +82,11 @@ namespace SelraTra.Tests
 			root.addPrice("", evening);
 			root.addPrice("004", nordic);
 			root.addPrice("0046", sweden);
+			root.addPrice("004670", new Price("004670", DateTime.MinValue, DateTime.MaxValue, 2f, 0f, 0, 0, 24, 0xFF, -1));
 
 			Assert.Equal(new[] { domestic, evening }, root.findPrice("00461234").Cast<Price>());
 			Assert.Equal(new[] { sweden }, root.findPrice("004612345678").Cast<Price>());
+			Assert.Equal(new[] { sweden }, root.findPrice("0046712345").Cast<Price>());
 			Assert.Equal(new[] { nordic }, root.findPrice("0041").Cast<Price>());
 			Assert.Null(root.findPrice("0012345"));
 			Assert.Null(root.findPrice("+4612345678"));
@@ -118,6 +120,34 @@ namespace SelraTra.Tests
 			string[] lines = report.Cast<string>().Where(line => line.StartsWith("23456789") || line == "November" || line == "Desember")
 				.Select(line => line.StartsWith("2") ? line.Substring(line.Length - 4) : line).ToArray();
 			Assert.Equal(new[] { "November", 2f.ToString("0.00"), 3f.ToString("0.00"), "Desember", 1f.ToString("0.00") }, lines);
+		}
+
+		[Fact]
+		public void ReportOfIncomingAndLostCallsGoesByTheCaller()
+		{
+			DateTime november = new DateTime(2005, 11, 7, 10, 0, 0);
+			Calls calls = new Calls();
+			calls.mIncomingCalls = new[] { newCall("91234567", "22334455", november, 60),
+				newCall("23456789", "11223344", november.AddDays(1), 120), newCall("23456789", "22334455", november.AddDays(2), 240) };
+			calls.mLostCalls = new[] { newCall("24681357", "22334455", november.AddDays(3), -1) };
+			CallsReportForm form = new CallsReportForm(calls, new PhoneBook());
+			run(form, "CallsReportForm_Load", null, EventArgs.Empty);
+			get<DateTimePicker>(form, "dtpFrom").Value = new DateTime(2005, 1, 1);
+			get<CheckBox>(form, "cbGroup0").Checked = true;
+			get<ListBox>(form, "lbGroup0").SelectedItem = "Nummer";
+			get<CheckBox>(form, "cbIncludeOutgoing").Checked = false;
+			get<CheckBox>(form, "cbIncludeIncoming").Checked = true;
+			get<CheckBox>(form, "cbIncludeLost").Checked = true;
+			set(form, "mOwnNumbers", new ArrayList(get<ListBox>(form, "lbOwnNumbers").Items));
+			set(form, "mOtherNumbers", new ArrayList(get<ListBox>(form, "lbOtherNumbers").Items));
+
+			ArrayList report = (ArrayList)run(form, "makeReport", int.MaxValue);
+
+			// Call lines by their number, sum lines by their duration.
+			string[] lines = report.Cast<string>().Where(line => line.Length > 0 && char.IsDigit(line[0]) || line.StartsWith("Sum"))
+				.Select(line => line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[line.StartsWith("Sum") ? 1 : 0]).ToArray();
+			Assert.Equal(new[] { "23456789", "23456789", "00:06:00", "91234567", "00:01:00", "00:07:00",
+				"24681357", "00:00:00", "00:00:00", "00:07:00" }, lines);
 		}
 
 		[Fact]

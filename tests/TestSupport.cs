@@ -1,8 +1,10 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using GlacialComponents.Controls;
 
@@ -63,13 +65,34 @@ namespace SelraTra.Tests
 		}
 
 		/// <summary>
-		/// The main form after its Load handler: files read from the current folder.
+		/// The main form after its Load handler: files read from the current folder. It has its
+		/// window handle, which the updates' Invoke needs.
 		/// </summary>
 		protected static MainForm startMainForm()
 		{
 			MainForm form = new MainForm();
 			run(form, "MainForm_Load", null, EventArgs.Empty);
+			IntPtr handle = form.Handle;
 			return form;
+		}
+
+		/// <summary>
+		/// Runs an update from its menu item's handler and waits, taking the window's messages, until
+		/// it is done and the update menus are usable again.
+		/// </summary>
+		/// <returns>The threads the status bar was changed on.</returns>
+		protected static ArrayList updateFromMenu(MainForm form, string handler)
+		{
+			ArrayList threads = new ArrayList();
+			get<StatusBar>(form, "statusBar").TextChanged += delegate { threads.Add(Thread.CurrentThread); };
+
+			run(form, handler, null, EventArgs.Empty);
+			for (int i = 0; i < 400 && (get<bool>(form, "mIsUpdating") || !get<MenuItem>(form, "menuItemUpdateCalls").Enabled); i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(50);
+			}
+			return threads;
 		}
 
 		/// <summary>
@@ -101,25 +124,27 @@ namespace SelraTra.Tests
 		}
 
 		/// <summary>
-		/// Answers the next dialog of type T that opens: the action, then the result closes it.
+		/// Answers the next dialog of type T that opens: the action, then the result closes it. A
+		/// timer finds it, since a dialog opened while DoEvents runs gets no Idle event under Mono.
 		/// </summary>
 		protected static void answerDialog<T>(Action<T> action, DialogResult result) where T : Form
 		{
-			EventHandler idle = null;
-			idle = delegate
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
 			{
 				foreach (Form form in Application.OpenForms)
 				{
-					if (form is T)
+					if (form is T && !(form is MainForm))
 					{
-						Application.Idle -= idle;
+						timer.Dispose();
 						action((T)form);
 						form.DialogResult = result;
 						return;
 					}
 				}
 			};
-			Application.Idle += idle;
+			timer.Start();
 		}
 
 		/// <summary>
