@@ -120,12 +120,13 @@ namespace SelraTra
 
 			try
 			{
-				FileStream file = new FileStream("Calls.xml", FileMode.Open);
-				System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
-				settings.DtdProcessing = System.Xml.DtdProcessing.Ignore;
-				settings.XmlResolver = null;
-				calls = (Calls)serializer.Deserialize(System.Xml.XmlReader.Create(file, settings));
-				file.Close();
+				using (FileStream file = new FileStream("Calls.xml", FileMode.Open))
+				{
+					System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
+					settings.DtdProcessing = System.Xml.DtdProcessing.Ignore;
+					settings.XmlResolver = null;
+					calls = (Calls)serializer.Deserialize(System.Xml.XmlReader.Create(file, settings));
+				}
 			}
 			catch (FileNotFoundException)
 			{

@@ -109,12 +109,13 @@ namespace SelraTra
 
 			try
 			{
-				FileStream file = new FileStream("Prices.xml", FileMode.Open);
-				System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
-				settings.DtdProcessing = System.Xml.DtdProcessing.Ignore;
-				settings.XmlResolver = null;
-				prices = (Prices)serializer.Deserialize(System.Xml.XmlReader.Create(file, settings));
-				file.Close();
+				using (FileStream file = new FileStream("Prices.xml", FileMode.Open))
+				{
+					System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
+					settings.DtdProcessing = System.Xml.DtdProcessing.Ignore;
+					settings.XmlResolver = null;
+					prices = (Prices)serializer.Deserialize(System.Xml.XmlReader.Create(file, settings));
+				}
 			}
 			catch (FileNotFoundException)
 			{
