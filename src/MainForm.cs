@@ -1265,7 +1265,7 @@ namespace SelraTra {
             updateTimer.Enabled = false;
             // Update prices if needed.
             if ((mSettings.mUpdatePrices == true) &&
-                (mSettings.mLastPriceUpdate.AddHours(24) < DateTime.Now)) {
+                (mSettings.mLastPriceUpdate.AddHours(Settings.mUpdatePriceInterval) < DateTime.Now)) {
                 // The update runs on its own thread, so the timestamp below records when the
                 // update was started, not when it finished. Prices are fetched at most once every
                 // 24 hours.
@@ -1275,7 +1275,7 @@ namespace SelraTra {
             }
             // Update calls if needed.
             if ((mSettings.mUpdateCalls == true) &&
-                (mSettings.mLastCallsUpdate.AddHours(1) < DateTime.Now)) {
+                (mSettings.mLastCallsUpdate.AddHours(Settings.mUpdateCallsInterval) < DateTime.Now)) {
                 // Calls are fetched at most once an hour. For example, if the last call update was
                 // at 10:00, the first tick after 11:00 starts a new one.
                 menuItemUpdateCalls_Click(null, null);
