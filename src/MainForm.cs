@@ -1127,7 +1127,6 @@ namespace SelraTra {
                 }
                 mIsUpdating = true;
             }
-            Cursor oldCursor = this.Cursor;
             Invoke((MethodInvoker)delegate { statusBar.Text = "Oppdaterer priser..."; });
             mPrices.update();
             mPrices.save();
