@@ -69,7 +69,7 @@ namespace SelraTra
 			}
 			else
 			{
-				int value = (int)prefix[0] - (int)'0';
+				int value = prefix[0] - '0';
 
 				if (mPrefixes[value] == null)
 					mPrefixes[value] = new Prefix();
@@ -104,7 +104,7 @@ namespace SelraTra
 
 			if (number.Length > 0)
 			{
-				int value = (int)number[0] - (int)'0';
+				int value = number[0] - '0';
 
 				if ((value < 0) || (value > 9))
 					return null;
@@ -147,7 +147,7 @@ namespace SelraTra
 			}
 			else
 			{
-				int value = (int)countryCode[0] - (int)'0';
+				int value = countryCode[0] - '0';
 
 				if (mPrefixes[value] != null)
 					mPrefixes[value].findPrices(countryCode.Substring(1), ref prices);
