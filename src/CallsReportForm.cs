@@ -1178,10 +1178,8 @@ namespace SelraTra
 			mOwnNumbers   = new ArrayList();
 			mOtherNumbers = new ArrayList();
 
-			foreach(object a in lbOwnNumbers.SelectedItems)
+			foreach(string number in lbOwnNumbers.SelectedItems)
 			{
-				string number = (string)a;
-
 				// Entries written as "(number) name" by the load handler are cut back to the bare
 				// number between the parentheses so they match the call records.
 				if(number.StartsWith("("))
@@ -1190,10 +1188,8 @@ namespace SelraTra
 					mOwnNumbers.Add(number);
 			}
 
-			foreach(object a in lbOtherNumbers.SelectedItems)
+			foreach(string number in lbOtherNumbers.SelectedItems)
 			{
-				string number = (string)a;
-
 				if(number.StartsWith("("))
 					mOtherNumbers.Add(number.Substring(1, number.IndexOf(")") - 1));
 				else

@@ -1225,8 +1225,7 @@ namespace SelraTra {
                 // One country can map to several dialling codes, and each code can carry several
                 // prices. The rows for all of them are listed together.
                 ArrayList prices = mPrices.getPrices((string)code);
-                foreach (object o in prices) {
-                    Price price = (Price)o;
+                foreach (Price price in prices) {
                     GlacialComponents.Controls.GLItem item = new GlacialComponents.Controls.GLItem();
                     item.Text = price.mPrefix;
                     item.SubItems[1].Text = price.mPrice.ToString("0.00");

@@ -347,8 +347,8 @@ namespace SelraTra
 			{
 				// Passing false overwrites an existing file instead of appending to it.
 				StreamWriter file = new StreamWriter(saveFileDialog.FileName, false);
-				foreach (object reportLine in mReport)
-					file.WriteLine((string) reportLine);
+				foreach (string reportLine in mReport)
+					file.WriteLine(reportLine);
 				file.Close();
 			}
 		}

@@ -233,11 +233,11 @@ namespace SelraTra
 						System.Windows.Forms.ListBox list = (System.Windows.Forms.ListBox) component;
 						string mid = "";
 						string result = "";
-						foreach (object selected in list.SelectedItems)
+						foreach (string selected in list.SelectedItems)
 						{
 							// Joins the selected texts as "a|b|c". The result is an empty string
 							// when nothing is selected.
-							result = result + mid + ((string) selected);
+							result = result + mid + selected;
 							if (mid.Length == 0)
 								mid = "|";
 						}
