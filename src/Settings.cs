@@ -165,9 +165,8 @@ namespace SelraTra
 							// exact text. Selection therefore follows an item even if its position
 							// changes, and texts no longer in the list are skipped.
 							string inputString = (string) input[index+1];
-							char[] separator1 = new char[] {'|'};
-							string[] selectedIndexStrings = inputString.Split(separator1);
-							foreach (string selectedStr in selectedIndexStrings)
+							string[] selectedStrings = inputString.Split(new char[] {'|'});
+							foreach (string selectedStr in selectedStrings)
 							{
 								int selectedIndex = ((System.Windows.Forms.ListBox) component).FindStringExact(selectedStr);
 								if (selectedIndex != -1)
@@ -189,9 +188,9 @@ namespace SelraTra
 						index = input.IndexOf("MainForm");
 						if (index != -1)
 						{
-							string[] separator2 = ((string) input[index+1]).Split(new char[] {'|'});
-							((MainForm) component).Width = int.Parse(separator2[0]);
-							((MainForm) component).Height = int.Parse(separator2[1]);
+							string[] widthAndHeight = ((string) input[index+1]).Split(new char[] {'|'});
+							((MainForm) component).Width = int.Parse(widthAndHeight[0]);
+							((MainForm) component).Height = int.Parse(widthAndHeight[1]);
 						}
 						break;
 					case "ColumnHeader":
