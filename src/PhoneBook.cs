@@ -231,9 +231,7 @@ namespace SelraTra
 						{
 							int comma = locationString.LastIndexOf(",");
 
-							if (comma == -1)
-								comma = -1;
-							else
+							if (comma != -1)
 								entry.mAddress = decode(locationString.Substring(0, comma));
 
 							entry.mPostalCode = decode(locationString.Substring(comma + 1).Trim().Substring(0, 4));
@@ -325,9 +323,7 @@ namespace SelraTra
 							// character, the city.
 							int comma = line.LastIndexOf(",");
 
-							if (comma == -1)
-								comma = -1;
-							else
+							if (comma != -1)
 								entry.mAddress = decode(line.Substring(0, comma));
 
 							entry.mPostalCode = decode(line.Substring(comma + 1).Trim().Substring(0, 4));
