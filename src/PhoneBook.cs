@@ -401,16 +401,16 @@ namespace SelraTra
 				// Only fields of the entry change, never the table, so the enumeration stays
 				// valid. The ref passes the local variable, and the entry object is the one
 				// stored.
-				PhoneBookEntry book = (PhoneBookEntry)entry.Value;
+				PhoneBookEntry phoneBookEntry = (PhoneBookEntry)entry.Value;
 
-				if (!book.mSearched)
+				if (!phoneBookEntry.mSearched)
 				{
-					lookUpGuleSider(ref book);
+					lookUpGuleSider(ref phoneBookEntry);
 				
-					if (book.mNotFound)
-						lookUpCool(ref book);
+					if (phoneBookEntry.mNotFound)
+						lookUpCool(ref phoneBookEntry);
 					
-					book.mLastSearch = DateTime.Now;
+					phoneBookEntry.mLastSearch = DateTime.Now;
 				}
 			}
 		}
@@ -426,21 +426,21 @@ namespace SelraTra
 
 			foreach (DictionaryEntry entry in mPhoneBook)
 			{
-				PhoneBookEntry book = (PhoneBookEntry)entry.Value;
+				PhoneBookEntry phoneBookEntry = (PhoneBookEntry)entry.Value;
 
 				// Without all, entries the user has edited are skipped. With all, every entry is
 				// searched again, and a hit overwrites its fields.
-				if (!book.mEdited || all)
+				if (!phoneBookEntry.mEdited || all)
 				{
 					// Reset first: a page without any marker leaves this flag as it was, and it
 					// must read true for the fallback lookup to run.
-					book.mNotFound = true;
-					lookUpGuleSider(ref book);
+					phoneBookEntry.mNotFound = true;
+					lookUpGuleSider(ref phoneBookEntry);
 				
-					if (book.mNotFound)
-						lookUpCool(ref book);
+					if (phoneBookEntry.mNotFound)
+						lookUpCool(ref phoneBookEntry);
 					
-					book.mLastSearch = DateTime.Now;
+					phoneBookEntry.mLastSearch = DateTime.Now;
 				}
 			}
 		}	
@@ -496,14 +496,14 @@ namespace SelraTra
 		{
 			get
 			{
-				PhoneBookEntry book = mPhoneBook[phoneNumber] as PhoneBookEntry;
+				PhoneBookEntry phoneBookEntry = mPhoneBook[phoneNumber] as PhoneBookEntry;
 
-				if (book != null)
+				if (phoneBookEntry != null)
 				{
 					// Recomputed on every read: a missing or blank name counts as not found, so a
 					// name typed in by the user clears the flag.
-					book.mNotFound = (book.mName == null) || (book.mName.Trim().Length == 0);
-					return book;
+					phoneBookEntry.mNotFound = (phoneBookEntry.mName == null) || (phoneBookEntry.mName.Trim().Length == 0);
+					return phoneBookEntry;
 				}
 
 				return null;
