@@ -972,12 +972,12 @@ namespace SelraTra
 				// For outgoing calls the own number is the caller, for incoming and lost calls it
 				// is the called number, so swapNumbers picks which side must match the selected
 				// own numbers.
-				bool swappedNumbers = swapNumbers ? mOwnNumbers.Contains(call.mTo) : mOwnNumbers.Contains(call.mFrom);
+				bool ownNumberSelected = swapNumbers ? mOwnNumbers.Contains(call.mTo) : mOwnNumbers.Contains(call.mFrom);
 
 				// Calls with no end time (mEnd set to DateTime.MaxValue) still pass the
 				// end-of-period test; both bounds are exclusive.
 				if(call.mBeginning > dtpFrom.Value && (call.mEnd < dtpTo.Value || call.mEnd == DateTime.MaxValue))
-					if(swappedNumbers)
+					if(ownNumberSelected)
 						if(swapNumbers ? mOtherNumbers.Contains(call.mFrom) : mOtherNumbers.Contains(call.mTo))
 							if(cbIncludeFreeCalls.Checked || call.mCost > 0)
 								calls.Add(call);
